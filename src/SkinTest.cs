@@ -67,7 +67,7 @@ namespace SkinTest
 
             // Starting from the default skin means every renderer not listed here keeps its
             // default material and mesh.
-            var defaultSkin = new LoadoutAPI.SkinDefInfo
+            var skinDefInfo = new LoadoutAPI.SkinDefInfo
             {
                 Icon = LoadoutAPI.CreateSkinIcon(Color.black, Color.white, new Color(0.5f, 0.3f, 0.0f), Color.white),
                 Name = "TalreMexCaptain",
@@ -119,7 +119,7 @@ namespace SkinTest
             // The new skin goes on the end so existing skin indices, including the default at
             // index 0, keep their positions; the added skin's index is the old array length.
             Array.Resize(ref skinController.skins, skinController.skins.Length + 1);
-            skinController.skins[skinController.skins.Length - 1] = LoadoutAPI.CreateNewSkinDef(defaultSkin);
+            skinController.skins[skinController.skins.Length - 1] = LoadoutAPI.CreateNewSkinDef(skinDefInfo);
 
             // Updates the array of skins in the BodyCatalog
             var skinCatalog = Reflection.GetFieldValue<SkinDef[][]>(typeof(BodyCatalog), "skins");
